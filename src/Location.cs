@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using System.Text;
+
+namespace WeatherData {
+    /// <summary>
+    /// The site header record: the keyword, place names, station number, coordinates, time zone and
+    /// elevation.
+    /// </summary>
+    public class Location {
+
+        /// <summary>
+        /// First column of the record as written; Parse skips this column without checking it.
+        /// </summary>
+        internal const string KeywordTag = "LOCATION";
+
+        private readonly string mCity;
+        private readonly string mRegion;
+        private readonly string mCountry;
+        private readonly string mSource;
+        private readonly int mWMO;
+        private readonly float mLatitude;
+        private readonly float mLongitude;
+        private readonly float mTimeZone;
+        private readonly float mElevationMeters;
+
+        public Location(
+            string city,
+            string region,
+            string country,
+            string source,
+            int wmo,
+            float latitude,
+            float longitude,
+            float timeZone,
+            float elevationMeters) {
+            this.mCity = city;
+            this.mRegion = region;
+            this.mCountry = country;
+            this.mSource = source;
+            this.mWMO = wmo;
+            this.mLatitude = latitude;
+            this.mLongitude = longitude;
+            this.mTimeZone = timeZone;
+            this.mElevationMeters = elevationMeters;
+        }
+
+        public string City { get { return mCity; } }
+        public string Region { get { return mRegion; } }
+        public string Country { get { return mCountry; } }
+        public string Source { get { return mSource; } }
+        /// <summary>
+        /// Zero when the source field could not be read as an integer.
+        /// </summary>
+        public int WMO { get { return mWMO; } }
+        public float Latitude { get { return mLatitude; } }
+        public float Longitude { get { return mLongitude; } }
+        public float TimeZone { get { return mTimeZone; } }
+        public float ElevationMeters { get { return mElevationMeters; } }
+
+        /// <summary>
+        /// Writes the keyword first so the output has the same ten columns Parse expects.
+        /// </summary>
+        public override string ToString() {
+            StringBuilder b = new StringBuilder();
+            b.Append(KeywordTag);
+            b.Append(",");
+            b.Append(City);
+            b.Append(",");
+            b.Append(Region);
+            b.Append(",");
+            b.Append(Country);
+            b.Append(",");
+            b.Append(Source);
+            b.Append(",");
+            b.Append(WMO);
+            b.Append(",");
+            b.Append(Latitude);
+            b.Append(",");
+            b.Append(Longitude);
+            b.Append(",");
+            b.Append(TimeZone);
+            b.Append(",");
+            b.Append(ElevationMeters);
+            return b.ToString();
+        }
+
+        /// <summary>
+        /// Columns are read by fixed index one to nine, so the source must have at least ten fields
+        /// or an IndexOutOfRangeException is thrown. Only the station number falls back to zero;
+        /// the four numeric coordinates must parse.
+        /// </summary>
+        public static Location Parse(string source) {
+            string[] fields = ParsingUtilities.SplitFields(source);
+            return new Location(fields[1],
+                                fields[2],
+                                fields[3],
+                                fields[4],
+                                ParsingUtilities.ParseIntWithDefault(fields[5], 0),
+                                ParsingUtilities.ParseFloat(fields[6]),
+                                ParsingUtilities.ParseFloat(fields[7]),
+                                ParsingUtilities.ParseFloat(fields[8]),
+                                ParsingUtilities.ParseFloat(fields[9]));
+        }
+
+        private static readonly int FieldCount = Enum.GetValues(typeof(Fields)).Length;
+
+        /// <summary>
+        /// Documents the column order read by index in Parse, with the keyword at position zero.
+        /// </summary>
+        private enum Fields {
+            Keyword,
+            City,
+            Region,
+            Country,
+            Source,
+            WMO,
+            Latitude,
+            Longitude,
+            TimeZone,
+            Elevation,
+        }
+    }
+}
