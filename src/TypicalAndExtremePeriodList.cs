@@ -15,7 +15,7 @@ namespace WeatherData
 
 		public override string ToString()
 		{
-			return ParsingUtilities.ListToString<TypicalOrExtremePeriod>(KeywordTag, this);
+			return ParsingUtilities.ListToString(KeywordTag, this);
 		}
 
 		public static TypicalAndExtremePeriodList Parse(string source)
