@@ -209,7 +209,7 @@ namespace WeatherData
 
 					// Compare the first 5 fields -- year through minute.
 					// Cross-reference status is expected to vary.
-					for (int i = 0; i < (int)WeatherEntry.Fields.DataSourcesAndUncertaintyFlags; ++i)
+					for (int i = 0; i < (int)WeatherEntry.Fields.DataSourceAndUncertaintyFlags; ++i)
 					{
 						Assert.IsTrue(MatchInt(originalFields[i], producedFields[i]),
 							"Mismatched field at file {0} line {1} field {2}, expected {3} got {4}",
@@ -218,7 +218,7 @@ namespace WeatherData
 
 					// Indexed by FlagIndex values, so a flag string shorter than the largest index
 					// makes the lookups below throw.
-					char[] dataSourceFlags = producedFields[(int)WeatherEntry.Fields.DataSourcesAndUncertaintyFlags].ToCharArray();
+					char[] dataSourceFlags = producedFields[(int)WeatherEntry.Fields.DataSourceAndUncertaintyFlags].ToCharArray();
 
 					// The remaining fields vary.
 					for (int i = (int)WeatherEntry.Fields.DryBulbTemperature; i < Enum.GetValues(typeof(WeatherEntry.Fields)).Length; ++i)
