@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -119,39 +120,37 @@ namespace WeatherData {
         /// </summary>
         public override string ToString() {
             StringBuilder b = new StringBuilder();
-            // Numbers are formatted with the current culture, so a culture using a comma decimal
-            // separator would write extra commas and break the column layout.
-            b.Append(Depth);
+            b.Append(Depth?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(SoilConductivity);
+            b.Append(SoilConductivity?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(SoilDensity);
+            b.Append(SoilDensity?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(SoilSpecificHeat);
+            b.Append(SoilSpecificHeat?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(JanuaryAverageGroundTemperature);
+            b.Append(JanuaryAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(FebruaryAverageGroundTemperature);
+            b.Append(FebruaryAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(MarchAverageGroundTemperature);
+            b.Append(MarchAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(AprilAverageGroundTemperature);
+            b.Append(AprilAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(MayAverageGroundTemperature);
+            b.Append(MayAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(JuneAverageGroundTemperature);
+            b.Append(JuneAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(JulyAverageGroundTemperature);
+            b.Append(JulyAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(AugustAverageGroundTemperature);
+            b.Append(AugustAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(SeptemberAverageGroundTemperature);
+            b.Append(SeptemberAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(OctoberAverageGroundTemperature);
+            b.Append(OctoberAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(NovemberAverageGroundTemperature);
+            b.Append(NovemberAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(DecemberAverageGroundTemperature);
+            b.Append(DecemberAverageGroundTemperature?.ToString(NumberFormatInfo.InvariantInfo));
             return b.ToString();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -75,13 +76,13 @@ namespace WeatherData {
             b.Append(",");
             b.Append(WMO);
             b.Append(",");
-            b.Append(Latitude);
+            b.Append(Latitude.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(Longitude);
+            b.Append(Longitude.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(TimeZone);
+            b.Append(TimeZone.ToString(NumberFormatInfo.InvariantInfo));
             b.Append(",");
-            b.Append(ElevationMeters);
+            b.Append(ElevationMeters.ToString(NumberFormatInfo.InvariantInfo));
             return b.ToString();
         }
 

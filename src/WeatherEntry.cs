@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Globalization;
 using System.Text;
 
 namespace WeatherData
@@ -362,64 +363,64 @@ namespace WeatherData
             builder.Append(DataSourceAndUncertaintyFlags.ToString());
             builder.Append(",");
 
-            builder.Append(DryBulbTemperature);
+            builder.Append(DryBulbTemperature.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(DewPointTemperature);
+            builder.Append(DewPointTemperature.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(RelativeHumidity);
+            builder.Append(RelativeHumidity.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(AtmosphericStationPressure);
+            builder.Append(AtmosphericStationPressure.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(ExtraterrestrialHorizontalRadiation);
+            builder.Append(ExtraterrestrialHorizontalRadiation.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(ExtraterrestrialDirectNormalRadiation);
+            builder.Append(ExtraterrestrialDirectNormalRadiation.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(HorizontalInfraredRadiationFromSky);
+            builder.Append(HorizontalInfraredRadiationFromSky.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(GlobalHorizontalRadiation);
+            builder.Append(GlobalHorizontalRadiation.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(DirectNormalRadiation);
+            builder.Append(DirectNormalRadiation.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(DiffuseHorizontalRadiation);
+            builder.Append(DiffuseHorizontalRadiation.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(GlobalHorizontalIlluminance);
+            builder.Append(GlobalHorizontalIlluminance.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(DirectNormalIlluminance);
+            builder.Append(DirectNormalIlluminance.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(DiffuseHorizontalIlluminance);
+            builder.Append(DiffuseHorizontalIlluminance.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(ZenithLuminance);
+            builder.Append(ZenithLuminance.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(WindDirection);
+            builder.Append(WindDirection.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(WindSpeed);
+            builder.Append(WindSpeed.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(TotalSkyCover);
+            builder.Append(TotalSkyCover.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(OpaqueSkyCover);
+            builder.Append(OpaqueSkyCover.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(Visibility);
+            builder.Append(Visibility.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(CeilingHeight);
+            builder.Append(CeilingHeight.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
             builder.Append(PresentWeatherObservation);
@@ -428,16 +429,16 @@ namespace WeatherData
             builder.Append(PresentWeatherCodes);
             builder.Append(",");
 
-            builder.Append(PrecipitableWater);
+            builder.Append(PrecipitableWater.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(AerosolOpticalDepth);
+            builder.Append(AerosolOpticalDepth.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(SnowDepth);
+            builder.Append(SnowDepth.ToString(NumberFormatInfo.InvariantInfo));
             builder.Append(",");
 
-            builder.Append(DaysSinceLastSnowfall);
+            builder.Append(DaysSinceLastSnowfall.ToString(NumberFormatInfo.InvariantInfo));
 
             return builder.ToString();
         }

@@ -50,10 +50,15 @@ namespace WeatherData
 					writer.WriteWeatherDataSet(weatherData);
 				}
 				// If the result doesn't match the input, that's a problem.
-				CompareFiles(weatherFile, TempFile);
-
-				// Clean up.
-				File.Delete(TempFile);
+				try
+				{
+					CompareFiles(weatherFile, TempFile);
+				}
+				finally
+				{
+					// Clean up, even when a comparison fails.
+					File.Delete(TempFile);
+				}
 			}
 		}
 
@@ -70,8 +75,8 @@ namespace WeatherData
 				using (StreamReader produced = new StreamReader(producedFile))
 				{
 					int lineNumber = 0;
-					// Stops at the shorter file, so extra trailing lines in either file are never
-					// compared.
+					// Stops at the shorter file; the check after the loop fails on lines left in
+					// either file.
 					while (!original.EndOfStream && !produced.EndOfStream)
 					{
 						++lineNumber;
@@ -101,6 +106,8 @@ namespace WeatherData
 								originalFile, lineNumber, i + 1, o, p);
 						}
 					}
+					Assert.IsTrue(original.EndOfStream && produced.EndOfStream,
+						"Line count differs at file {0} after line {1}", originalFile, lineNumber);
 				}
 			}
 		}

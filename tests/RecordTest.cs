@@ -38,9 +38,10 @@ namespace WeatherData
 
         /// <summary>
         /// Reads a header and an entry from a StreamReader and writes them
-        /// again to a TextWriter, one record at a time.
+        /// again to a TextWriter, one record at a time; numbers keep their
+        /// '.' under a culture whose decimal separator is a comma.
         /// </summary>
-        [Test]
+        [Test, SetCulture("de-DE")]
         public void TestStreamRecordByRecord()
         {
             var output = new StringWriter();
