@@ -173,7 +173,7 @@ namespace WeatherData
                 (BooleanChoice) Enum.Parse(typeof(BooleanChoice), fields[(int) Fields.LeapYearObserved]));
 
             DaylightSavings daylightSavings = DaylightSavings.ParseFromFields(
-                ArrayProducer.Slice(fields, (int) Fields.DaylightSavingsDataStart, 2));
+                ArrayProducer.Slice(fields, (int) Fields.DaylightSavingsDataStart, DaylightSavings.FieldCount));
 
             int holidayCount = ParsingUtilities.ParseInt(
                 fields[(int) Fields.HolidayCount]);

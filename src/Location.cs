@@ -93,21 +93,21 @@ namespace WeatherData {
         /// </summary>
         public static Location Parse(string source) {
             string[] fields = ParsingUtilities.SplitFields(source);
-            return new Location(fields[1],
-                                fields[2],
-                                fields[3],
-                                fields[4],
-                                ParsingUtilities.ParseIntWithDefault(fields[5], 0),
-                                ParsingUtilities.ParseFloat(fields[6]),
-                                ParsingUtilities.ParseFloat(fields[7]),
-                                ParsingUtilities.ParseFloat(fields[8]),
-                                ParsingUtilities.ParseFloat(fields[9]));
+            return new Location(fields[(int) Fields.City],
+                                fields[(int) Fields.Region],
+                                fields[(int) Fields.Country],
+                                fields[(int) Fields.Source],
+                                ParsingUtilities.ParseIntWithDefault(fields[(int) Fields.WMO], 0),
+                                ParsingUtilities.ParseFloat(fields[(int) Fields.Latitude]),
+                                ParsingUtilities.ParseFloat(fields[(int) Fields.Longitude]),
+                                ParsingUtilities.ParseFloat(fields[(int) Fields.TimeZone]),
+                                ParsingUtilities.ParseFloat(fields[(int) Fields.Elevation]));
         }
 
         private static readonly int FieldCount = Enum.GetValues(typeof(Fields)).Length;
 
         /// <summary>
-        /// Documents the column order read by index in Parse, with the keyword at position zero.
+        /// The column order read by Parse, with the keyword at position zero.
         /// </summary>
         private enum Fields {
             Keyword,

@@ -654,14 +654,14 @@ namespace WeatherData
             DataSourceAndUncertaintyFlagList.FlagIndex sourceFlag,
             DataSourceAndUncertaintyFlagList.FlagIndex uncertaintyFlag)
         {
-            if ('+' == flagList.GetFlag(sourceFlag))
+            if (DataSourceAndUncertaintyFlagList.UnknownFlag == flagList.GetFlag(sourceFlag))
             {
-                flagList.SetFlag(sourceFlag, '?');
+                flagList.SetFlag(sourceFlag, DataSourceAndUncertaintyFlagList.InvalidSourceFlag);
             }
 
-            if ('+' == flagList.GetFlag(uncertaintyFlag))
+            if (DataSourceAndUncertaintyFlagList.UnknownFlag == flagList.GetFlag(uncertaintyFlag))
             {
-                flagList.SetFlag(uncertaintyFlag, '0');
+                flagList.SetFlag(uncertaintyFlag, DataSourceAndUncertaintyFlagList.InvalidUncertaintyFlag);
             }
         }
     }

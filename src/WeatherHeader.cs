@@ -147,19 +147,19 @@ namespace WeatherData
 
                 switch (GetKeyword(line))
                 {
-                    case "LOCATION":
+                    case WeatherData.Location.KeywordTag:
                         weatherHeader.mLocation = WeatherData.Location.Parse(line);
                         break;
-                    case "DESIGN CONDITIONS":
+                    case WeatherData.DesignConditions.KeywordTag:
                         weatherHeader.mDesignConditions = WeatherData.DesignConditions.Parse(line);
                         break;
-                    case "TYPICAL/EXTREME PERIODS":
+                    case TypicalAndExtremePeriodList.KeywordTag:
                         weatherHeader.mTypicalAndExtremePeriods = TypicalAndExtremePeriodList.Parse(line);
                         break;
-                    case "GROUND TEMPERATURES":
+                    case GroundTemperatureList.KeywordTag:
                         weatherHeader.mGroundTemperatures = GroundTemperatureList.Parse(line);
                         break;
-                    case "HOLIDAYS/DAYLIGHT SAVINGS":
+                    case HolidaysAndDaylightSavingsDescriptor.KeywordTag:
                         weatherHeader.mHolidaysAndDaylightSavings = HolidaysAndDaylightSavingsDescriptor.Parse(line);
                         break;
                     case Comments1Keyword:
@@ -168,7 +168,7 @@ namespace WeatherData
                     case Comments2Keyword:
                         weatherHeader.mComments2 = ParseComments(line);
                         break;
-                    case "DATA PERIODS":
+                    case DataPeriodList.KeywordTag:
                         weatherHeader.mDataPeriods = DataPeriodList.Parse(line);
                         break;
                     default:
