@@ -74,19 +74,19 @@ namespace WeatherData
 
             // A negative count makes the array allocation below throw OverflowException; a count
             // larger than the data provided fails inside Slice or ParseFromFields.
-            int depthCount = ParsingUtilities.ParseInt(
+            int periodCount = ParsingUtilities.ParseInt(
                 fields[(int) Fields.DataPeriodCount]);
 
-            DataPeriodDescriptor[] list = new DataPeriodDescriptor[depthCount];
-            for (int indexDepth = 0; indexDepth < depthCount; indexDepth++)
+            DataPeriodDescriptor[] list = new DataPeriodDescriptor[periodCount];
+            for (int indexPeriod = 0; indexPeriod < periodCount; indexPeriod++)
             {
                 // Each descriptor occupies FieldCount consecutive fields after the two header
-                // fields; for example, with a FieldCount of 4, the second descriptor starts at 2 +
-                // 1 * 4 = 6.
-                int indexDepthStart = ((int) Fields.DataPeriodDataStart) +
-                                      indexDepth * DataPeriodDescriptor.FieldCount;
-                list[indexDepth] = DataPeriodDescriptor.ParseFromFields(
-                    ArrayProducer.Slice(fields, indexDepthStart, DataPeriodDescriptor.FieldCount));
+                // fields; for example, with a FieldCount of 5, the second descriptor starts at 2 +
+                // 1 * 5 = 7.
+                int indexPeriodStart = ((int) Fields.DataPeriodDataStart) +
+                                       indexPeriod * DataPeriodDescriptor.FieldCount;
+                list[indexPeriod] = DataPeriodDescriptor.ParseFromFields(
+                    ArrayProducer.Slice(fields, indexPeriodStart, DataPeriodDescriptor.FieldCount));
             }
             return new DataPeriodList(list);
         }

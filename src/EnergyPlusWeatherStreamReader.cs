@@ -77,7 +77,7 @@ namespace WeatherData
         /// <summary>
         /// Clears the field after disposing, so a second Dispose call does nothing.
         /// </summary>
-        protected virtual void Dispose(bool disposed)
+        protected virtual void Dispose(bool disposing)
         {
             if (mSourceStream != null)
             {

@@ -105,10 +105,10 @@ namespace WeatherData
         /// <summary>
         /// Releases the underlying stream if it has not been released yet.
         /// </summary>
-        /// <param name="disposed">
+        /// <param name="disposing">
         /// True when called from the <see cref="Dispose()"/> method.
         /// </param>
-        protected virtual void Dispose(bool disposed)
+        protected virtual void Dispose(bool disposing)
         {
             // Nulling the reference after disposal makes repeated Dispose calls no-ops; any write
             // after disposal throws NullReferenceException.

@@ -128,26 +128,26 @@ namespace WeatherData
         /// <returns></returns>
         public override string ToString()
         {
-            System.Text.StringBuilder stream = new System.Text.StringBuilder();
+            System.Text.StringBuilder builder = new System.Text.StringBuilder();
 
-            stream.Append(KeywordTag);
-            stream.Append(ParsingUtilities.FieldDelimiter);
+            builder.Append(KeywordTag);
+            builder.Append(ParsingUtilities.FieldDelimiter);
 
             // The enum is appended by name, so output is "Yes" or "No"; Parse accepts these names
             // through Enum.Parse.
-            stream.Append(BoolToBooleanChoice(this.LeapYearObserved));
-            stream.Append(ParsingUtilities.FieldDelimiter);
+            builder.Append(BoolToBooleanChoice(this.LeapYearObserved));
+            builder.Append(ParsingUtilities.FieldDelimiter);
 
             // DaylightSavings is assumed to serialize to exactly two fields, matching the fixed
             // two-field slice in Parse; otherwise HolidayCount no longer sits at index 4.
-            stream.Append(this.DaylightSavings.ToString());
-            stream.Append(ParsingUtilities.FieldDelimiter);
+            builder.Append(this.DaylightSavings.ToString());
+            builder.Append(ParsingUtilities.FieldDelimiter);
 
             // A null keyword gives the holiday count followed by the holidays, placing the count
             // at field 4 as Fields.HolidayCount expects.
-            stream.Append(ParsingUtilities.ListToString(null, this.Holidays));
+            builder.Append(ParsingUtilities.ListToString(null, this.Holidays));
 
-            return stream.ToString();
+            return builder.ToString();
         }
 
         /// <summary>
@@ -182,11 +182,11 @@ namespace WeatherData
             {
                 // Holidays start at field 5; for example, with a FieldCount of 2, the second
                 // holiday occupies fields 7 and 8.
-                int indexHoldiayStart =
+                int indexHolidayStart =
                     ((int) Fields.HolidayDataStart) +
                     indexHoliday * Holiday.FieldCount;
                 holidays[indexHoliday] = Holiday.ParseFromFields(
-                    ArrayProducer.Slice(fields, indexHoldiayStart, Holiday.FieldCount));
+                    ArrayProducer.Slice(fields, indexHolidayStart, Holiday.FieldCount));
             }
 
             return new HolidaysAndDaylightSavingsDescriptor(leapYearObserved, daylightSavings, holidays);
