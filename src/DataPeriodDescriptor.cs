@@ -107,7 +107,7 @@ namespace WeatherData
         /// </summary>
         internal static DataPeriodDescriptor ParseFromFields(string[] fields)
         {
-            DayOfWeek? startDayOfWeek = new DayOfWeek?();
+            DayOfWeek? startDayOfWeek = null;
             if (!String.IsNullOrEmpty(fields[(int)Fields.StartDayOfWeek]))
             {
                 startDayOfWeek = (DayOfWeek)Enum.Parse(typeof(DayOfWeek), fields[(int)Fields.StartDayOfWeek]);

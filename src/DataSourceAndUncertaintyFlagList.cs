@@ -112,13 +112,13 @@ namespace WeatherData
                 // A short string is padded: copying it over an all-'+' array leaves the missing
                 // trailing flags as UnknownFlag. For example, "A1" gives "A1" followed by 42 '+'
                 // characters.
-                mFlagArray = ArrayProducer.ToArray<char>((System.Collections.ICollection) kAllUnknown);
+                mFlagArray = ArrayProducer.ToArray<char>(kAllUnknown);
                 flags.ToCharArray().CopyTo(mFlagArray, 0);
             }
             else
             {
                 // Null or empty input yields all UnknownFlag characters.
-                mFlagArray = ArrayProducer.ToArray<char>((System.Collections.ICollection) kAllUnknown);
+                mFlagArray = ArrayProducer.ToArray<char>(kAllUnknown);
             }
         }
 

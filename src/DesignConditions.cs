@@ -53,7 +53,7 @@ namespace WeatherData
         {
             // The keyword is stored as field 0, so joining all fields reproduces the full record,
             // including the tag.
-            string[] data = ArrayProducer.ToArray<string>((System.Collections.ICollection) mFields);
+            string[] data = ArrayProducer.ToArray<string>(mFields);
             return string.Join(ParsingUtilities.FieldDelimiter, data);
         }
 

@@ -201,7 +201,7 @@ namespace WeatherData
         static bool BooleanChoiceToBool(BooleanChoice choice)
         {
             // Any value other than Yes, including undefined numeric values, is treated as false.
-            return (choice == BooleanChoice.Yes) ? true : false;
+            return choice == BooleanChoice.Yes;
         }
 
         /// <summary>

@@ -130,9 +130,6 @@ namespace WeatherData
         {
             try
             {
-                // This constructs a culture object that is never used; the parse below depends
-                // only on InvariantInfo.
-                new System.Globalization.CultureInfo("", true);
                 // InvariantInfo fixes '.' as the decimal separator, so "1.5" parses the same under
                 // any machine culture and a comma never conflicts with the field delimiter.
                 return float.Parse(source, System.Globalization.NumberFormatInfo.InvariantInfo);

@@ -58,9 +58,9 @@ namespace WeatherData
         /// </summary>
         private const int DefaultIntFieldValue = 0;
         /// <summary>
-        /// Declared as int but returned from float parsers, so a missing reading becomes 0.0f.
+        /// Value stored when a float reading is absent.
         /// </summary>
-        private const int DefaultFloatFieldValue = 0;
+        private const float DefaultFloatFieldValue = 0;
 
         private int mYear;
         private int mMonth;

@@ -38,7 +38,7 @@ namespace WeatherData
 					catch (Exception exc)
 					{
 						// We're here because something went wrong during parsing.
-						Assert.Fail("Exception thrown reading {0}\n{1}\n{2}", weatherFile, exc.ToString(), exc.StackTrace.ToString());
+						Assert.Fail("Exception thrown reading {0}\n{1}\n{2}", weatherFile, exc.ToString(), exc.StackTrace);
 					}
 				}
 
@@ -168,7 +168,7 @@ namespace WeatherData
 		{
 			// Only the produced side has '+' characters stripped, so an original flag list lacking
 			// them still matches what the writer emits.
-			string trimmedActual = actual.Replace(new string('+', 1), string.Empty);
+			string trimmedActual = actual.Replace("+", string.Empty);
 			return expected.Equals(trimmedActual);
 		}
 
